@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class BuyLicense : MonoBehaviour
+{
+    public void BuyBt()
+    {
+        Application.OpenURL("https://vendor.example/domeport/");
+    }
+}
