@@ -21,7 +21,10 @@ public static partial class Scenes
         switch (name)
         {
             case "Activation": Activation(); break;
-            default: System.Console.WriteLine("no builder for scene " + name); break;
+            case "DomePortMenu": Menu(); break;
+            case "DomePortInstruction": Instruction(); break;
+            case "MoveSample": case "RotateSample": case "SampleInfo": case "ExampleWheel": Sample(name); break;
+            default: Venue(name); break;
         }
     }
 

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -10,7 +11,8 @@ using Xunit;
 public abstract class SceneTest
 {
     protected readonly StringWriter output = new();
-    protected static readonly string Web = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../stubs/web"));
+    protected static readonly string Web = Path.GetFullPath(Path.Combine(Here(), "../../stubs/web"));
+    static string Here([CallerFilePath] string file = "") => file;
 
     protected SceneTest()
     {
