@@ -56,7 +56,9 @@ public class Demo : MonoBehaviour {
             DateTime now = DateTime.Now;
             DateTime demoExpire = now.AddDays(demoDuration);
 
-            string dayAdd = demoExpire.Day + "/" + demoExpire.Month + "/" + demoExpire.Year;
+            string dayAdd = demoExpire.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
+            PlayerPrefs.SetInt("DemoLaunch", 1);
+            PlayerPrefs.SetString("DemoExpireDate", dayAdd);
             Debug.Log("demo = 0");
         }
     }

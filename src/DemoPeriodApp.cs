@@ -41,9 +41,6 @@ public class DemoPeriodApp : MonoBehaviour
                     // Days is truncated toward zero, so the trial ends only once today is past the
                     // expiry date; on the expiry day itself zero days are shown.
                     if(dateDiff.Days < 0){
-                        // Clearing the flag sends the next launch into the branch that sets it
-                        // back to 1 without writing a new expiry date.
-                        PlayerPrefs.SetInt("Demo",0);
                         _demoMsg.text = "The trial period is over, if you want to\n continue to us the app, please purchase a license";
                         _continueBt.SetActive(false);
                     }
