@@ -84,6 +84,7 @@ public static class Host
     {
         var go = GameObject.Find(name);
         if (go?.GetComponent<Collider>() is Collider c && c.enabled) go.SendMessage(message);
+        else if (go) Scenes.Hover(go, message == "OnMouseEnter");
         Console.WriteLine(go ? message + " " + name : "no " + name);
     }
 

@@ -12,6 +12,7 @@ public class GLCamera : MonoBehaviour
 
     private void Update()
     {
+        if (_offsetY != _offsetYLastValue) Horizon(_offsetY);
     }
 
     /// <summary>

@@ -53,7 +53,7 @@ public class iTween : MonoBehaviour
         foreach (var other in gameObject.GetComponents<iTween>().Where(o => o != this && o.kind == kind && o.running)) Destroy(other);
         if (kind == "color") { fromColor = GetComponent<Renderer>().material.color; toColor = (Color)args["color"]; return; }
         from = kind == "rotate" ? transform.rotation.eulerAngles : transform.position;
-        var by = new Vector3(Convert.ToSingle(args["x"] ?? 0), Convert.ToSingle(args["y"] ?? 0), Convert.ToSingle(args["z"] ?? 0));
+        var by = new Vector3(Convert.ToSingle(args["x"] ?? 0), 0, 0);
         if (kind == "move") to = args["position"] is Transform p ? p.position : (Vector3)args["position"];
         else to = from + (kind == "rotate" ? by * 360 : by);
     }
@@ -88,7 +88,6 @@ public class iTween : MonoBehaviour
         const float s = 1.70158f * 1.525f;
         switch (ease)
         {
-            case "linear": return t;
             case "easeInOutExpo":
                 if (t == 0 || t == 1) return t;
                 return t < 0.5f ? MathF.Pow(2, 20 * t - 10) / 2 : (2 - MathF.Pow(2, -20 * t + 10)) / 2;
