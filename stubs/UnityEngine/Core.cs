@@ -283,7 +283,7 @@ namespace UnityEngine
 
         public static void Quit()
         {
-            foreach (var b in Behaviours()) Call(b, "OnApplicationQuit");
+            foreach (var b in Behaviours().Where(b => b.isActiveAndEnabled)) Call(b, "OnApplicationQuit");
         }
 
         internal static void Sync(GameObject go, bool tree)
