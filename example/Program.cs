@@ -84,7 +84,7 @@ public static class Host
     {
         var go = GameObject.Find(name);
         if (go?.GetComponent<Collider>() is Collider c && c.enabled) go.SendMessage(message);
-        else if (go) Scenes.Hover(go, message == "OnMouseEnter");
+        else if (go) Scenes.Pointer(go, message == "OnMouseEnter");
         Console.WriteLine(go ? message + " " + name : "no " + name);
     }
 
@@ -95,9 +95,9 @@ public static class Host
         if (go.GetComponent<InputField>() is InputField f) f.text = value;
         else if (go.GetComponent<Slider>() is Slider s)
         {
-            Scenes.Press(go, true);
+            Scenes.Pointer(go, true);
             s.value = Number(value);
-            Scenes.Press(go, false);
+            Scenes.Pointer(go, false);
         }
         else if (go.GetComponent<Toggle>() is Toggle t) t.isOn = value is "on" or "true" or "1";
         else if (go.GetComponent<Dropdown>() is Dropdown d) d.value = int.Parse(value);

@@ -7,17 +7,17 @@ using UnityEngine.UI;
 
 public static partial class Scenes
 {
-    // What pressing and releasing a slider calls (its pointer down and up triggers).
-    static readonly Dictionary<GameObject, (UnityAction down, UnityAction up)> presses = new();
+    // What a UI object's pointer triggers call: down and up for a slider, enter and exit for a button.
+    static readonly Dictionary<GameObject, (UnityAction on, UnityAction off)> pointer = new();
 
-    public static void Press(GameObject slider, bool down)
+    public static void Pointer(GameObject go, bool on)
     {
-        if (presses.TryGetValue(slider, out var p)) (down ? p.down : p.up)?.Invoke();
+        if (pointer.TryGetValue(go, out var p)) (on ? p.on : p.off)?.Invoke();
     }
 
     public static void Build(string name)
     {
-        presses.Clear();
+        pointer.Clear();
         switch (name)
         {
             case "Activation": Activation(); break;
@@ -60,7 +60,7 @@ public static partial class Scenes
         var s = Add<Slider>(name, parent);
         (s.minValue, s.maxValue) = (min, max);
         s.onValueChanged.AddListener(_ => change());
-        presses[s.gameObject] = (down, up);
+        pointer[s.gameObject] = (down, up);
         return s;
     }
 

@@ -1,7 +1,6 @@
 // The venue scene (Dome180, Dome210, Planet180, the venue models, each also -spout and -ndi):
 // player, camera, screens, lights, the side menu with its seven panels, the mode panels and the map.
 using System;
-using System.Collections.Generic;
 using Klak.Ndi;
 using UnityEngine;
 using UnityEngine.Events;
@@ -10,14 +9,6 @@ using UnityStandardAssets.Characters.FirstPerson;
 
 public static partial class Scenes
 {
-    // What the pointer entering and leaving a UI object calls (its pointer enter and exit triggers).
-    static readonly Dictionary<GameObject, (UnityAction enter, UnityAction exit)> hovers = new();
-
-    public static void Hover(GameObject go, bool enter)
-    {
-        if (hovers.TryGetValue(go, out var h)) (enter ? h.enter : h.exit)?.Invoke();
-    }
-
     // A button for each call, named after the method it calls.
     static void Buttons(GameObject parent, params UnityAction[] calls)
     {
@@ -26,7 +17,6 @@ public static partial class Scenes
 
     static void Venue(string name)
     {
-        hovers.Clear();
         int mode = name.EndsWith("-ndi") ? 2 : name.EndsWith("-spout") ? 1 : 0;
         var fps = Add<FirstPersonController>("_fps");
         fps.transform.position = new Vector3(0, 1, 0);
@@ -56,7 +46,7 @@ public static partial class Scenes
         (menu._menuVenues, menu._menuModes, menu._menuFormats, menu._menuSettings, menu._menuAudio, menu._menuLicence, menu._menuHelp) =
             (Panel("_menuVenues"), Panel("_menuModes"), Panel("_menuFormats"), Panel("_menuSettings"), Panel("_menuAudio"), Panel("_menuLicence"), Panel("_menuHelp"));
         foreach (UnityAction a in new UnityAction[] { menu.ShowHideVenues, menu.ShowHideModes, menu.ShowHideFormats, menu.ShowHideSettings, menu.ShowHideAudio, menu.ShowHideLicence, menu.ShowHideHelp })
-            hovers[Btn(a.Method.Name, menu.gameObject, a, a.Method.Name[8..]).gameObject] = (menu.OnButtonEnter, menu.OnButtonExit);
+            pointer[Btn(a.Method.Name, menu.gameObject, a, a.Method.Name[8..]).gameObject] = (menu.OnButtonEnter, menu.OnButtonExit);
         T Mgr<T>() where T : Component => Add<T>(typeof(T).Name, canvas);
 
         var modes = Mgr<ModesUIManager>();

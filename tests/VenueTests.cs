@@ -220,9 +220,9 @@ public class VenueTests : SceneTest
         {
             Run("click " + panel);
             if (panel == "ShowHideModes") Run("click ShowCatalog");
-            Scenes.Press(GameObject.Find(slider), true);
+            Scenes.Pointer(GameObject.Find(slider), true);
             Assert.True(fpc._isSliderDown);
-            Scenes.Press(GameObject.Find(slider), false);
+            Scenes.Pointer(GameObject.Find(slider), false);
             Assert.False(fpc._isSliderDown);
         }
     }

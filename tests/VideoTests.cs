@@ -53,12 +53,12 @@ public class VideoTests : SceneTest
         Assert.True(Player.IsPlaying());
 
         var seek = GameObject.Find("_videoSeekSlider");
-        Scenes.Press(seek, true);
+        Scenes.Pointer(seek, true);
         Assert.False(Player.IsPlaying());
         Assert.True(Find<FirstPersonController>("_fps")._isSliderDown);
         seek.GetComponent<Slider>().value = 0.5f;
         Assert.Equal(1500, Player.GetCurrentTimeMs(), 1);
-        Scenes.Press(seek, false);
+        Scenes.Pointer(seek, false);
         Assert.True(Player.IsPlaying());
         Assert.False(Find<FirstPersonController>("_fps")._isSliderDown);
 

@@ -11,7 +11,7 @@ namespace RenderHeads.Media.AVProVideo
 {
     public class MediaPlayerEvent : UnityEvent<MediaPlayer, MediaPlayerEvent.EventType, ErrorCode>
     {
-        public enum EventType { MetaDataReady, ReadyToPlay, Started, FirstFrameReady, FinishedPlaying, Closing, Error }
+        public enum EventType { ReadyToPlay, Started, FirstFrameReady, FinishedPlaying, Error }
     }
 
     public interface IMediaControl
