@@ -316,17 +316,21 @@ namespace UnityEngine
             return false;
         }
 
+        static readonly Dictionary<(Type, string), MethodInfo> methods = new();
+
+        // The named method, public or private, found once per type.
         internal static void Call(MonoBehaviour b, string method, object arg = null)
         {
-            for (var t = b.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+            if (!methods.TryGetValue((b.GetType(), method), out var m))
             {
-                var m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                    .FirstOrDefault(m => m.Name == method && m.GetParameters().Length <= 1);
-                if (m == null) continue;
-                try { m.Invoke(b, m.GetParameters().Length == 1 ? new[] { arg } : null); }
-                catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Throw(e.InnerException); }
-                return;
+                for (var t = b.GetType(); m == null && t != typeof(MonoBehaviour); t = t.BaseType)
+                    m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                        .FirstOrDefault(m => m.Name == method && m.GetParameters().Length <= 1);
+                methods[(b.GetType(), method)] = m;
             }
+            if (m == null) return;
+            try { m.Invoke(b, m.GetParameters().Length == 1 ? new[] { arg } : null); }
+            catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Throw(e.InnerException); }
         }
 
         internal static bool GuiButton(string label)
