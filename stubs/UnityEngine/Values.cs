@@ -50,7 +50,6 @@ namespace UnityEngine
         public static Color green => new(0, 1, 0);
         public static Color yellow => new(1, 0.92f, 0.016f);
         public static Color white => new(1, 1, 1);
-        public static Color black => new(0, 0, 0);
         public static Color Lerp(Color x, Color y, float t) =>
             new(x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t);
         public override string ToString() => $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";
