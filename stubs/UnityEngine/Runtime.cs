@@ -25,12 +25,17 @@ namespace UnityEngine
         static void Set(string key, string value)
         {
             if (value == null) prefs.Remove(key); else prefs[key] = value;
+            Save();
+        }
+
+        static void Save()
+        {
             if (!string.IsNullOrEmpty(File)) System.IO.File.WriteAllLines(File, prefs.Select(p => p.Key + "=" + p.Value));
         }
 
         public static bool HasKey(string key) => prefs.ContainsKey(key);
         public static void DeleteKey(string key) => Set(key, null);
-        public static void DeleteAll() { foreach (var k in prefs.Keys.ToArray()) Set(k, null); }
+        public static void DeleteAll() { prefs.Clear(); Save(); }
         public static void SetInt(string key, int value) => Set(key, value.ToString());
         public static void SetFloat(string key, float value) => Set(key, value.ToString("R", System.Globalization.CultureInfo.InvariantCulture));
         public static void SetString(string key, string value) => Set(key, value);
