@@ -83,9 +83,10 @@ public static class Host
     static void Mouse(string name, string message)
     {
         var go = GameObject.Find(name);
-        if (go?.GetComponent<Collider>() is Collider c && c.enabled) go.SendMessage(message);
-        else if (go) Scenes.Pointer(go, message == "OnMouseEnter");
-        Console.WriteLine(go ? message + " " + name : "no " + name);
+        bool received = go?.GetComponent<Collider>() is Collider c && c.enabled;
+        if (received) go.SendMessage(message);
+        else if (go) received = Scenes.Pointer(go, message == "OnMouseEnter");
+        Console.WriteLine(!go ? "no " + name : received ? message + " " + name : name + " can't be hovered");
     }
 
     static void Set(string name, string value)

@@ -10,9 +10,11 @@ public static partial class Scenes
     // What a UI object's pointer triggers call: down and up for a slider, enter and exit for a button.
     static readonly Dictionary<GameObject, (UnityAction on, UnityAction off)> pointer = new();
 
-    public static void Pointer(GameObject go, bool on)
+    public static bool Pointer(GameObject go, bool on)
     {
-        if (pointer.TryGetValue(go, out var p)) (on ? p.on : p.off)?.Invoke();
+        if (!pointer.TryGetValue(go, out var p)) return false;
+        (on ? p.on : p.off)?.Invoke();
+        return true;
     }
 
     public static void Build(string name)
