@@ -51,7 +51,7 @@ public class CatalogGenerator : MonoBehaviour
             string content = www.downloadHandler.text;
             _msg.text = "Receiving data...";
 
-            string[] art = content.Split('\n');
+            string[] art = content.Split(new[] { '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
             total = art.Length;
             Debug.Log("total : " + total);
             foreach (string s in art)
@@ -73,6 +73,7 @@ public class CatalogGenerator : MonoBehaviour
                 StartCoroutine(GetTexture(_img, _title, _video, _year, _resolution));
             }
         }
+        www.Dispose();
     }
 
     void CreateButton(Sprite spt, string img,string title, string video)
@@ -114,6 +115,7 @@ public class CatalogGenerator : MonoBehaviour
             if (www.isNetworkError || www.isHttpError)
             {
                 Debug.Log(www.error);
+                total--;
             }
             else
             {
@@ -123,6 +125,11 @@ public class CatalogGenerator : MonoBehaviour
                 // create the button
                 CreateButton(spt, img, title, video);
             }
+            www.Dispose();
+        }
+        else
+        {
+            total--;
         }
     }
 

@@ -228,8 +228,10 @@ public class MenuNavigation : MonoBehaviour
     /// </summary>
     void moveCameraPrevious()
     {
-        // Unlike moveCameraNext, colliders are not disabled first, yet each tween still re-enables
-        // them on completion.
+        // As in moveCameraNext, colliders stay off until the tween's oncomplete calls
+        // activatedCollider.
+        deactivatedCollider();
+
         positionCount -= 1;
 
         if (positionCount == -1)

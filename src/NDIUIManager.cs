@@ -79,8 +79,8 @@ public class NDIUIManager : MonoBehaviour
     {
         string tag = _ndir.tag;
         string[] names = NdiManager.GetSourceNames();
-        // Clearing options leaves the previous selection behind, so the caption is rewritten in
-        // both branches.
+        // Clearing options leaves the previous selection behind, so the selection goes back to the
+        // first entry and the caption is rewritten in both branches.
         _dd.options.Clear();
 
         if (names.Length > 0)
@@ -91,6 +91,7 @@ public class NDIUIManager : MonoBehaviour
             }
 
             _dd.captionText.text = _dd.options[0].text;
+            _dd.value = 0;
 
             _ndir.sourceName = _dd.options[0].text;
             _ndir._sourceName = _dd.options[0].text;

@@ -1,23 +1,24 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Attempts to fade the plane's material alpha from 1 to 0.
+/// Fades the plane's material alpha from 1 to 0 over one second.
 /// </summary>
 public class PlaneFadeInOut : MonoBehaviour
 {
     Material _Plane;
 
     // Start is called before the first frame update
-    void Start()
+    IEnumerator Start()
     {
 
         _Plane = GetComponent<Renderer>().material;
 
-        // The whole loop runs inside Start in one frame, so only the last alpha near 0 is ever
-        // drawn; no visible fade occurs.
-        for (float i = 1.0f; i > 0.0f; i -= Time.deltaTime / 1000f)
+        // Start runs as a coroutine: one step a frame, each the frame's time in seconds.
+        for (float i = 1.0f; i > 0.0f; i -= Time.deltaTime)
         {
             _Plane.color = new Color(0.0f, 0.0f, 0.0f, i);
+            yield return null;
         }
     }
 

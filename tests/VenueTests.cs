@@ -97,6 +97,8 @@ public class VenueTests : SceneTest
         Assert.Equal((Color.green, ""), (ndi._stateImg.color, ndi._stateMsg.text));
         Run("set _dd 1");
         Assert.Equal("CAM B", ndi._ndir._sourceName);
+        Run("click Refresh", "set _dd 1");
+        Assert.Equal("CAM B", ndi._ndir._sourceName);
 
         Environment.SetEnvironmentVariable("NDI_SOURCES", null);
         Run("click Refresh");
@@ -206,9 +208,12 @@ public class VenueTests : SceneTest
     public void FadePlaneEndsBlackAndTransparent()
     {
         Load("Dome180");
-        var c = Find<Renderer>("PlaneFadeInOut").material.color;
+        var plane = Find<Renderer>("PlaneFadeInOut");
+        Assert.InRange(plane.material.color.a, 0.95f, 1f);
+        Run("frames 50");
+        var c = plane.material.color;
         Assert.Equal((0f, 0f, 0f), (c.r, c.g, c.b));
-        Assert.InRange(c.a, 0f, 0.001f);
+        Assert.InRange(c.a, 0f, 0.021f);
     }
 
     [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using RenderHeads.Media.AVProVideo;
 using RenderHeads.Media.AVProVideo.Demos;
@@ -156,6 +157,26 @@ public class VideoTests : SceneTest
 
         Run("key RightArrow", "key RightArrow", "key LeftArrow");
         Assert.Equal(1, typeof(CatalogGenerator).GetField("_catIndex", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Find<CatalogGenerator>("CatalogPanel")));
+    }
+
+    [Fact]
+    public void CatalogueReadsCrlfLinesAndOrdersWhenImagesAreMissing()
+    {
+        var web = Directory.CreateTempSubdirectory().FullName;
+        foreach (var file in Directory.GetFiles(Web, "*", SearchOption.AllDirectories))
+        {
+            var copy = Path.Combine(web, Path.GetRelativePath(Web, file));
+            Directory.CreateDirectory(Path.GetDirectoryName(copy));
+            File.Copy(file, copy);
+        }
+        var catalog = Path.Combine(web, "store.example/paypal/php/catalog.php");
+        File.WriteAllText(catalog, File.ReadAllText(catalog).Replace("\n", "\r\n") + "\r\n4,Gone,Polar,4096x4096,gone.png,gone.mp4,2021\r\n5,Blank,Polar,4096x4096,,blank.mp4,2022\r\n");
+        Environment.SetEnvironmentVariable("UNITY_WEB_ROOT", web);
+        Load("Dome180");
+        Run("click ShowHideModes", "click ShowCatalog", "frames 2");
+        Assert.Equal("", Txt("CatalogPanel/_msg"));
+        Assert.Contains("List : tidal.png", output.ToString());
+        Directory.Delete(web, true);
     }
 
     [Fact]

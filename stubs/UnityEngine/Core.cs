@@ -329,7 +329,7 @@ namespace UnityEngine
                 methods[(b.GetType(), method)] = m;
             }
             if (m == null) return;
-            try { m.Invoke(b, m.GetParameters().Length == 1 ? new[] { arg } : null); }
+            try { if (m.Invoke(b, m.GetParameters().Length == 1 ? new[] { arg } : null) is IEnumerator routine) b.StartCoroutine(routine); }
             catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Throw(e.InnerException); }
         }
 

@@ -1,6 +1,7 @@
 // Stand-in for Unity's web requests (UnityEngine.Networking, WWW, WWWForm): a URL reads the file
 // UNITY_WEB_ROOT/<host><path>. No web root fails as with no network; no such file is an HTTP 404.
 // Form fields are sent nowhere.
+using System;
 using System.IO;
 
 namespace UnityEngine
@@ -41,7 +42,7 @@ namespace UnityEngine.Networking
 
     public class UnityWebRequestAsyncOperation : AsyncOperation { }
 
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         readonly string url;
         public bool isNetworkError, isHttpError;
@@ -50,6 +51,7 @@ namespace UnityEngine.Networking
 
         public UnityWebRequest(string url) { this.url = url; }
         public static UnityWebRequest Post(string uri, WWWForm formData) => new(uri);
+        public void Dispose() => downloadHandler = null;
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {

@@ -325,7 +325,9 @@ namespace RenderHeads.Media.AVProVideo.Demos
 
                 if (PlayerPrefs.HasKey("VideoLoop"))
                 {
-                    // 0 turns looping off; any other stored value turns it on.
+                    // 0 turns looping off; any other stored value turns it on. The toggle shows
+                    // the same state.
+                    _LoopToggle.isOn = PlayerPrefs.GetInt("VideoLoop") != 0;
                     if (PlayerPrefs.GetInt("VideoLoop") == 0)
                         _mediaPlayer.Control.SetLooping(false);
                     else
@@ -377,9 +379,9 @@ namespace RenderHeads.Media.AVProVideo.Demos
                         TimeSpan total = TimeSpan.FromMilliseconds(totalMs);
 
                         // Frame within the current second: the millisecond part is scaled to
-                        // 0..frame rate. For example, 500 ms at 30 fps gives 15, so 65.5 s reads
-                        // 00:01:05:15.
-                        decimal roundvalue = Math.Round(Convert.ToDecimal(map(t.Milliseconds, 0, 1000, 0, _mediaPlayer.Info.GetVideoFrameRate())), 0);
+                        // 0..frame rate and rounded down, so it stays below the frame rate. For
+                        // example, 500 ms at 30 fps gives 15, so 65.5 s reads 00:01:05:15.
+                        decimal roundvalue = Math.Floor(Convert.ToDecimal(map(t.Milliseconds, 0, 1000, 0, _mediaPlayer.Info.GetVideoFrameRate())));
 
                         // Pads to two digits, so 7 becomes "07".
                         string rvalue = roundvalue < 10 ? "0" + roundvalue.ToString() : roundvalue.ToString();
@@ -478,7 +480,7 @@ namespace RenderHeads.Media.AVProVideo.Demos
             int hours = (int)Mathf.Floor(time / 3600);
 
             return hours.ToString("D2") + ":" + ((int)minutes).ToString("D2") + ":" +
-                ((int)(time)).ToString("D2") + ":" + ((int)(Mathf.Round(frameRate * seconds))).ToString("D2");
+                ((int)(time)).ToString("D2") + ":" + ((int)(Mathf.Floor(frameRate * seconds))).ToString("D2");
         }
 
         string DurationToFullTime(float time, float totalTime, float frameRate)
@@ -488,7 +490,7 @@ namespace RenderHeads.Media.AVProVideo.Demos
             int hours = (int)Mathf.Floor(totalTime / 3600);
 
             return hours.ToString("D2") + ":" + ((int)minutes).ToString("D2") + ":" +
-                ((int)(totalTime)).ToString("D2") + ":" + ((int)(Mathf.Round(frameRate * seconds))).ToString("D2");
+                ((int)(totalTime)).ToString("D2") + ":" + ((int)(Mathf.Floor(frameRate * seconds))).ToString("D2");
         }
 
         string SecondToTime(float time)
