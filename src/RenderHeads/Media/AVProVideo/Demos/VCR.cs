@@ -68,7 +68,7 @@ namespace RenderHeads.Media.AVProVideo.Demos
         public float _videoTimeTracking;
 
         /// <summary>
-        /// Stays 0 until Update has taken its time once from generic_example._timev while a
+        /// Stays 0 until Update has taken its time once from ResumeTime._timeMs while a
         /// "last_path" key exists. After that, time comes from the player.
         /// </summary>
         private int _lookVideoKey;
@@ -350,13 +350,13 @@ namespace RenderHeads.Media.AVProVideo.Demos
 
                         float timeMs;
                         // With "last_path" set, the first refresh takes its time from
-                        // generic_example._timev, and _lookVideoKey then stays non-zero. Without
+                        // ResumeTime._timeMs, and _lookVideoKey then stays non-zero. Without
                         // the key it remains 0, and the player's time is used every frame.
                         if (_lookVideoKey == 0)
                         {
                             if (PlayerPrefs.HasKey("last_path"))
                             {
-                                timeMs = generic_example._timev;
+                                timeMs = ResumeTime._timeMs;
                                 _lookVideoKey++;
                             }
                             else

@@ -1,7 +1,7 @@
 /// <summary>
 /// Time in milliseconds that VCR shows on its first refresh of a resumed video.
 /// </summary>
-public class generic_example
+public class ResumeTime
 {
-    public static float _timev;
+    public static float _timeMs;
 }
