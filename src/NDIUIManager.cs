@@ -77,7 +77,6 @@ public class NDIUIManager : MonoBehaviour
     /// </summary>
     public void DropDownSelect()
     {
-        string tag = _ndir.tag;
         string[] names = NdiManager.GetSourceNames();
         // Clearing options leaves the previous selection behind, so the selection goes back to the
         // first entry and the caption is rewritten in both branches.

@@ -83,7 +83,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new();
         public Transform transform;
         public bool activeSelf = true;
-        public string tag = "Untagged";
         public bool active => activeSelf;
         public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
@@ -151,7 +150,6 @@ namespace UnityEngine
     {
         public GameObject gameObject;
         public Transform transform => gameObject.transform;
-        public string tag => gameObject.tag;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
