@@ -38,7 +38,7 @@ public class MapSystem : MonoBehaviour
             _pos.transform.position = _fps.transform.position;
             _pos.transform.rotation = _camObj.transform.rotation;
             // Cone size follows the field of view, e.g. 60 degrees gives 600 by 600.
-            _camCone.transform.localScale = new Vector3((_cam.fieldOfView * 10) + 0f, (_cam.fieldOfView * 10) + 0f, 250);
+            _camCone.transform.localScale = new Vector3(_cam.fieldOfView * 10, _cam.fieldOfView * 10, 250);
         }
 
         _lastCoord = _coord._localCursor;

@@ -369,14 +369,13 @@ namespace RenderHeads.Media.AVProVideo.Demos
                             timeMs = _mediaPlayer.Control.GetCurrentTimeMs();
                         }
 
-                        float totalMs = _mediaPlayer.Info.GetDurationMs();
-                        float time = timeMs / _mediaPlayer.Info.GetDurationMs();
+                        float time = timeMs / duration;
                         // Guard written before the slider, so the resulting change callback does
                         // not seek.
                         _setVideoSeekSliderValue = time;
                         _videoSeekSlider.value = time;
                         TimeSpan t = TimeSpan.FromMilliseconds(timeMs);
-                        TimeSpan total = TimeSpan.FromMilliseconds(totalMs);
+                        TimeSpan total = TimeSpan.FromMilliseconds(duration);
 
                         // Frame within the current second: the millisecond part is scaled to
                         // 0..frame rate and rounded down, so it stays below the frame rate. For
@@ -570,7 +569,7 @@ namespace RenderHeads.Media.AVProVideo.Demos
             // Rounded to two decimals so the exact comparisons below can match. 1920x1080 gives
             // 1.7777, then 1.78, which is "16:9"; 4096x2048 gives 2.00, which is "2:1". 178f/100f
             // is the same float as the literal 1.78f.
-            float ratio = Mathf.Round(((float)Width / (float)Height) * 100) / 100;
+            float ratio = Mathf.Round(((float)Width / Height) * 100) / 100;
 
             string aspectRatio = "";
 
