@@ -103,7 +103,7 @@ public class CatalogGenerator : MonoBehaviour
         _msg.text = _artworkLoad.ToString() + " of " + total.ToString();
     }
 
-    IEnumerator GetTexture(string img, string title, string video, string resolution, string year)
+    IEnumerator GetTexture(string img, string title, string video, string year, string resolution)
     {
         if(!string.IsNullOrEmpty(img))
         {
