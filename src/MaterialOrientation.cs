@@ -23,6 +23,6 @@ public class MaterialOrientation : MonoBehaviour
     void Update()
     {
         // The x offset is forced to 0 each frame, discarding any horizontal offset.
-        rend.material.SetTextureOffset("_MainTex", new Vector2(0, _orientation + _yOffset[1]));
+        rend.material.SetTextureOffset("_MainTex", new Vector2(0, _orientation + _yOffset.y));
     }
 }
