@@ -77,7 +77,7 @@ namespace RenderHeads.Media.AVProVideo.Demos
             // The path is built before the index advances, so _VideoIndex names the file the next
             // call opens. The modulo wraps to 0 and needs a non-empty _videoFiles, because integer
             // modulo by zero throws.
-            _mediaPlayer.m_VideoPath = System.IO.Path.Combine(_folder, _videoFiles[_VideoIndex]);
+            _mediaPlayer.m_VideoPath = Path.Combine(_folder, _videoFiles[_VideoIndex]);
             _VideoIndex = (_VideoIndex + 1) % _videoFiles.Length;
 
             if (string.IsNullOrEmpty(_mediaPlayer.m_VideoPath))
