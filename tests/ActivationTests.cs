@@ -6,8 +6,6 @@ using Xunit;
 
 public class ActivationTests : SceneTest
 {
-    static string Text(string name) => Find<Text>(name).text;
-
     [Fact]
     public void TrialStartsCountsDownAndEnds()
     {

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Runtime.CompilerServices;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -36,4 +37,5 @@ public abstract class SceneTest
     }
 
     protected static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
+    protected static string Text(string name) => Find<Text>(name).text;
 }

@@ -13,33 +13,32 @@ public class VideoTests : SceneTest
 {
     static MediaPlayer Player => Find<MediaPlayer>("MediaPlayer");
     static VCR Vcr => Find<VCR>("VCR");
-    static string Txt(string name) => Find<Text>(name).text;
 
     [Fact]
     public void OpeningCyclesTheFilesAndShowsTheReadouts()
     {
         Load("Dome180");
         Assert.Equal("AVProVideoDemos/SampleSphere.mp4", Player.m_VideoPath);
-        Assert.Equal("Ratio : 2:1", Txt("_VideoRatio"));
+        Assert.Equal("Ratio : 2:1", Text("_VideoRatio"));
         Run("click OnOpenVideoFile", "frames 74");
         Assert.Equal("AVProVideoDemos/BigBuckBunny_720p30.mp4", Player.m_VideoPath);
-        Assert.Equal("Time     : 00:00:01 / 00:00:03", Txt("_VideoTime"));
-        Assert.Equal("Timecode : 00:00:01:15", Txt("_VideoTimeCode"));
-        Assert.Equal("Frame : 45 / 90", Txt("_VideoFrameTime"));
-        Assert.Equal("Resolution : 1280 x 720", Txt("_VideoResolution"));
-        Assert.Equal("Ratio : 16:9", Txt("_VideoRatio"));
-        Assert.Equal("30.00 FPS", Txt("_VideoRate"));
+        Assert.Equal("Time     : 00:00:01 / 00:00:03", Text("_VideoTime"));
+        Assert.Equal("Timecode : 00:00:01:15", Text("_VideoTimeCode"));
+        Assert.Equal("Frame : 45 / 90", Text("_VideoFrameTime"));
+        Assert.Equal("Resolution : 1280 x 720", Text("_VideoResolution"));
+        Assert.Equal("Ratio : 16:9", Text("_VideoRatio"));
+        Assert.Equal("30.00 FPS", Text("_VideoRate"));
         Run("click OnOpenVideoFile");
         Assert.Equal("AVProVideoDemos/SampleSphere.mp4", Player.m_VideoPath);
 
         Vcr.OpenVideoFileFromPath("AVProVideoDemos/BigBuckBunny_720p30.mp4", "Bunny.mp4");
         Run("frames 1");
-        Assert.Equal("Bunny.mp4", Txt("_VideoPath"));
-        Assert.Equal("Resolution : 1280 x 720", Txt("_VideoResolution"));
+        Assert.Equal("Bunny.mp4", Text("_VideoPath"));
+        Assert.Equal("Resolution : 1280 x 720", Text("_VideoResolution"));
         FileBrowserCallback picked = Vcr.OpenVideoFileFromOnePath;
         picked("AVProVideoDemos/SampleSphere.mp4");
         Run("frames 1");
-        Assert.Equal("Resolution : 256 x 128", Txt("_VideoResolution"));
+        Assert.Equal("Resolution : 256 x 128", Text("_VideoResolution"));
     }
 
     [Fact]
@@ -70,7 +69,7 @@ public class VideoTests : SceneTest
         Assert.Equal(0.1f, Player.GetPlaybackRate());
         for (int i = 0; i < 50; i++) Run("click VideoSpeedRateAdd");
         Assert.InRange(Player.GetPlaybackRate(), 4, 4.11f);
-        Assert.Equal($"Speed Rate :{Player.GetPlaybackRate():F1}x", Txt("_VideoSpeedRate"));
+        Assert.Equal($"Speed Rate :{Player.GetPlaybackRate():F1}x", Text("_VideoSpeedRate"));
         for (int i = 0; i < 100; i++) Run("click VideoSpeedRateMinus");
         Assert.InRange(Player.GetPlaybackRate(), -4.11f, -4);
     }
@@ -132,7 +131,7 @@ public class VideoTests : SceneTest
         Engine.Frame();
         Assert.Equal("AVProVideoDemos/BigBuckBunny_720p30.mp4", Player.m_VideoPath);
         Assert.InRange(Player.GetCurrentTimeMs(), 1500, 1521);
-        Assert.Equal("BigBuckBunny_720p30.mp4", Txt("_VideoPath"));
+        Assert.Equal("BigBuckBunny_720p30.mp4", Text("_VideoPath"));
 
         PlayerPrefs.SetString("last_path", "AVProVideoDemos/missing.mp4");
         Load("Dome180");
@@ -144,16 +143,16 @@ public class VideoTests : SceneTest
     {
         Load("Dome180");
         Run("click ShowHideModes", "click ShowCatalog", "frames 1");
-        Assert.Equal("3 of 3", Txt("CatalogPanel/_msg"));
+        Assert.Equal("3 of 3", Text("CatalogPanel/_msg"));
         Run("frames 1");
         var content = GameObject.Find("UICanvas/CatalogPanel/Scroll View/Viewport/Content").transform;
         var order = Enumerable.Range(1, 3).Select(i => content.GetChild(i)).OrderBy(c => ((RectTransform)c).anchoredPosition.x).Select(c => c.name);
         Assert.Equal(new[] { "aurora.png", "lantern.png", "tidal.png" }, order);
-        Assert.Equal("Lantern Canyon", Txt("lantern.png/Text"));
+        Assert.Equal("Lantern Canyon", Text("lantern.png/Text"));
         Assert.Equal(16, Find<Image>("lantern.png").sprite.texture.width);
         Run("click lantern.png", "frames 1");
         Assert.Equal("http://www.vendor.example/catalogue/video/lantern_canyon.mp4", Player.m_VideoPath);
-        Assert.Equal("Resolution : 256 x 128", Txt("_VideoResolution"));
+        Assert.Equal("Resolution : 256 x 128", Text("_VideoResolution"));
 
         Run("key RightArrow", "key RightArrow", "key LeftArrow");
         Assert.Equal(1, typeof(CatalogGenerator).GetField("_catIndex", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Find<CatalogGenerator>("CatalogPanel")));
@@ -174,7 +173,7 @@ public class VideoTests : SceneTest
         Environment.SetEnvironmentVariable("UNITY_WEB_ROOT", web);
         Load("Dome180");
         Run("click ShowHideModes", "click ShowCatalog", "frames 2");
-        Assert.Equal("", Txt("CatalogPanel/_msg"));
+        Assert.Equal("", Text("CatalogPanel/_msg"));
         Assert.Contains("List : tidal.png", output.ToString());
         Directory.Delete(web, true);
     }
@@ -185,6 +184,6 @@ public class VideoTests : SceneTest
         Environment.SetEnvironmentVariable("UNITY_WEB_ROOT", null);
         Load("Dome180");
         Run("click ShowHideModes", "click ShowCatalog");
-        Assert.Equal("Can't connect to the server.", Txt("CatalogPanel/_msg"));
+        Assert.Equal("Can't connect to the server.", Text("CatalogPanel/_msg"));
     }
 }
